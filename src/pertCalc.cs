@@ -118,11 +118,9 @@ namespace JobOrdering2
                 }
             }
             IComparer    comp = new NameComparer() ;
-            // Array.Sort is not stable, so the name order from the first sort need not survive
-            // among jobs with equal fTime.
             System.Array.Sort(pert,comp);
             IComparer    comp1 = new StageComparer() ;
-            System.Array.Sort(pert ,comp1);
+            System.Array.Sort(pert, (x, y) => comp1.Compare(x, y) != 0 ? comp1.Compare(x, y) : comp.Compare(x, y));
 
         }
 
@@ -133,9 +131,8 @@ namespace JobOrdering2
         private void ichiren(int dataCnt, string dummyStartName   ,string dummyEndName ,ref string[] fNode, ref string[] tNode
             ,ref pert_STR [] pert,ref int nCnt   )
         {
-            // At most dataCnt distinct from-nodes plus the two dummies are stored, so dataCnt*2 is
-            // enough when dataCnt is at least 2.
-            string[] wNode = new string[dataCnt*2];
+            // At most dataCnt distinct from-nodes plus the two dummies are stored.
+            string[] wNode = new string[dataCnt + 2];
             wNode[0] = dummyStartName ;
             bool AS;
             int wCnt  =1 ;

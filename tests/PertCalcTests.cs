@@ -48,4 +48,22 @@ public class PertCalcTests
         Pert(Network, ref maxStage);
         Assert.Equal(100, maxStage);
     }
+
+    [Fact]
+    public void EqualStartsKeepFromNameDescendingPastSixteenRows()
+    {
+        int maxStage = 0;
+        string links = string.Join(" ", Enumerable.Range(0, 20).Select(n => $"S>J{n:00}:0 J{n:00}>E:2"));
+        pert_STR[] pert = Pert(links, ref maxStage);
+        Assert.Equal(Enumerable.Range(0, 20).Reverse().Select(n => $"J{n:00}"), pert.Select(p => p.fNodeSt));
+    }
+
+    [Fact]
+    public void OneLinkNetworkGivesOneRow()
+    {
+        int maxStage = 0;
+        pert_STR row = Assert.Single(Pert("X>E:3", ref maxStage));
+        Assert.Equal(("X", "E", 0), (row.fNodeSt, row.tNodeSt, row.fTime));
+        Assert.Equal(0, maxStage);
+    }
 }
