@@ -40,7 +40,6 @@ namespace JobOrdering2
     {
         public void pert(int dataCnt,string dummyStartName,string dummyEndName ,ref string[] fNode, ref string[] tNode, ref int[] cost, out pert_STR[] pert, ref int maxStage)
         {
-            pert = null;
             //結果格納用（template）
             pert =new pert_STR[dataCnt];
             int i;
