@@ -63,7 +63,7 @@ namespace JobOrdering2
             {
                 stTime[i] = 0;
             }
-            bool f2;
+            bool changed;
             int g;//始まりノード
             int h;//終わりノード
             int j;//終わりノードの開始時刻
@@ -72,7 +72,7 @@ namespace JobOrdering2
             // cost never ends the loop.
             do
             {
-                f2 = false;
+                changed = false;
                 for (i=0;i<dataCnt;i++)
                 {
                     g = pert[i ].fNode ;
@@ -83,10 +83,10 @@ namespace JobOrdering2
                     if (j > stTime[h])
                     {
                         stTime[h] = j;
-                        f2 = true;
+                        changed = true;
                     }
                 }
-            }while ( f2);
+            }while ( changed);
             //Dummy行削除
             int kC = 0;
             for (i=0;i<dataCnt;i++)
