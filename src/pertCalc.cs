@@ -133,20 +133,20 @@ namespace JobOrdering2
             // At most dataCnt distinct from-nodes plus the two dummies are stored.
             string[] wNode = new string[dataCnt + 2];
             wNode[0] = dummyStartName ;
-            bool AS;
+            bool found;
             int wCnt  =1 ;
             for (int i= 0;i<dataCnt ;i++)
             {
-                AS = false;
+                found = false;
                 for (int j = 1; j <= wCnt; j++)
                 {
                     if (fNode[i]  == wNode[j-1] )
                     {
-                        AS = true;
+                        found = true;
                         break ;
                     }
                 }
-                if (AS==false)
+                if (found==false)
                 {
                     wCnt ++;
                     wNode[wCnt-1 ] = fNode[i];
